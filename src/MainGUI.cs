@@ -88,6 +88,11 @@ public class MainGUI : MonoBehaviour {
 			ads.SendMessage("HideAdmobbanner");
 	}
 			
+	public void PlayGame()
+	{
+		Application.LoadLevel(1);
+	}
+
 	public void SetScene(int num)
 	{
 		PlayerPrefs.SetInt("scene_num",num);
