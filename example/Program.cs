@@ -59,7 +59,7 @@ public class Host {
 
 	static GameObject Find(string name) { return GameObject.Find(name) ?? throw new ArgumentException("no active object " + name); }
 
-	// What OnGUI drew in the last frame, the active texts and images, the active objects and the log.
+	// What OnGUI drew in the last frame, the active texts and images, the active objects (with texture, position, local position and angles where set) and the log.
 	public string Screen() {
 		var active = Engine.Active();
 		var lines = new List<string> {
@@ -75,7 +75,8 @@ public class Host {
 
 	static string Describe(GameObject g) {
 		var t = g.transform;
-		return g.name + (t.position.magnitude > 0 ? " at " + t.position : "") + (t.localPosition.magnitude > 0 ? " local " + t.localPosition : "") + (t.eulerAngles.magnitude > 0 ? " turned " + t.eulerAngles : "");
+		var look = g.GetComponent<Renderer>();
+		return g.name + (look && look.material.mainTexture ? " showing " + look.material.mainTexture.name : "") + (t.position.magnitude > 0 ? " at " + t.position : "") + (t.localPosition.magnitude > 0 ? " local " + t.localPosition : "") + (t.eulerAngles.magnitude > 0 ? " turned " + t.eulerAngles : "");
 	}
 
 	static GameObject Obj(string name, GameObject parent = null, bool active = true) {

@@ -12,7 +12,7 @@ public class WaveManager : MonoBehaviour {
 	public int NumEnemyInWaveMax;
 	public float SpawnDelay = 3;
 	public float SpawnDistance = 300;
-	public float EnemyHp = 30;
+	public float EnemyHp = 50;
 	public float Speed = 10;
 	public float HitRange = 5;
 	public float HitDelay = 2;

@@ -10,7 +10,7 @@ public class WeaponLauncher : MonoBehaviour {
 	public int AmmoIn = 30;
 	public float FireDelay = 0.1f;
 	public float ReloadTime = 2;
-	public float Damage = 10;
+	public float Damage = 5;
 	public float Range = 1000;
 	float timer;
 

@@ -35,7 +35,7 @@ namespace UnityEngine {
 		public static Matrix4x4 matrix;
 		public static GUISkin skin;
 		public static Color color = new Color(1, 1, 1, 1);
-		public static void DrawTexture(Rect position, Texture image) { Engine.drawn.Add(image.name + (color.a < 1 ? " " + color.a.ToString("F1") : "")); }
+		public static void DrawTexture(Rect position, Texture image) { Engine.drawn.Add((image.name ?? "texture") + (color.a < 1 ? " " + color.a.ToString("F1") : "")); }
 		public static void Label(Rect position, string text, GUIStyle style) { Engine.drawn.Add(text.Replace("\n", " ")); }
 	}
 

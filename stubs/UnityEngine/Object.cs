@@ -79,12 +79,14 @@ namespace UnityEngine {
 		public Vector3 position, localPosition, eulerAngles;
 		public Transform parent;
 
-		// Turns the vector by eulerAngles: roll about z, then pitch about x, then yaw about y.
+		// Turns the vector by eulerAngles: roll about z, then pitch about x, then yaw about y; a child's
+		// eulerAngles are taken within its parent's.
 		public Vector3 TransformDirection(Vector3 v) {
 			double x = eulerAngles.x * Math.PI / 180, y = eulerAngles.y * Math.PI / 180, z = eulerAngles.z * Math.PI / 180;
 			v = new Vector3((float)(v.x * Math.Cos(z) - v.y * Math.Sin(z)), (float)(v.x * Math.Sin(z) + v.y * Math.Cos(z)), v.z);
 			v = new Vector3(v.x, (float)(v.y * Math.Cos(x) - v.z * Math.Sin(x)), (float)(v.y * Math.Sin(x) + v.z * Math.Cos(x)));
-			return new Vector3((float)(v.x * Math.Cos(y) + v.z * Math.Sin(y)), v.y, (float)(-v.x * Math.Sin(y) + v.z * Math.Cos(y)));
+			v = new Vector3((float)(v.x * Math.Cos(y) + v.z * Math.Sin(y)), v.y, (float)(-v.x * Math.Sin(y) + v.z * Math.Cos(y)));
+			return parent == null ? v : parent.TransformDirection(v);
 		}
 	}
 
