@@ -283,10 +283,8 @@ public class GameController: MonoBehaviour {
 
 	public void loadNextLevel()
 	{
-		// Has no default, so a missing key gives 0 and becomes 1. This differs from the default of
-		// 2 used elsewhere.
-		PlayerPrefs.SetInt("KillCount",PlayerPrefs.GetInt("KillCount")+1);
-		PlayerPrefs.SetInt("WaveNum",PlayerPrefs.GetInt("WaveNum")+1);
+		PlayerPrefs.SetInt("KillCount",PlayerPrefs.GetInt("KillCount",2)+1);
+		PlayerPrefs.SetInt("WaveNum",PlayerPrefs.GetInt("WaveNum",2)+1);
 		Application.LoadLevel(1);
 	}
 
