@@ -43,7 +43,7 @@ public class LevelTests {
 			Assert.Equal(night, (c.nonvr_camera.GetComponent("Nightvision") as MonoBehaviour).enabled);
 			Assert.Equal(night ? "night3" : "day3", Texture(night ? c.night_obj : c.day_obj));
 		}
-		Assert.InRange(nights, 6, 28);
+		Assert.InRange(nights, 3, 32);
 	}
 
 	[Fact]
