@@ -14,6 +14,10 @@ public class GameManager : MonoBehaviour
     {
         // This object is kept across scene loads, so End can go on running after the "End" scene
         // is loaded.
+        // A manager kept from an earlier session is destroyed, so this one is the only one.
+        foreach ( GameManager kept in FindObjectsOfType( typeof( GameManager ) ) )
+            if ( kept != this )
+                Destroy( kept.gameObject );
         DontDestroyOnLoad( transform.gameObject );  
     }
 

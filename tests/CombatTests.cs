@@ -139,5 +139,13 @@ public class CombatTests {
 		Assert.InRange(fade.alpha, 0.9f, 1);
 		host.Run("wait 1");
 		Assert.Equal(0, fade.alpha);
+
+		// Another session: the new level's manager is the only one, with its own player.
+		Application.LoadLevel(0);
+		host.Run("wait 0.1");
+		host.Run("Menu PlayGame");
+		host.Run("wait 0.1");
+		Assert.Single(Engine.Active(), g => g.GetComponent<GameManager>());
+		Assert.True(Game.Get<GameManager>("GameManager").player);
 	}
 }

@@ -13,7 +13,8 @@ namespace UnityEngine {
 		public static implicit operator bool(Object o) { return o != null && !o.destroyed; }
 		public static void Destroy(Object o) { Engine.Destroy(o); }
 		public static void DontDestroyOnLoad(Object o) { ((o as Component)?.gameObject ?? (GameObject)o).kept = true; }
-		public static Object FindObjectOfType(Type type) { return Engine.Active().SelectMany(g => g.components).FirstOrDefault(type.IsInstanceOfType); }
+		public static Object FindObjectOfType(Type type) { return FindObjectsOfType(type).FirstOrDefault(); }
+		public static Object[] FindObjectsOfType(Type type) { return Engine.Active().SelectMany(g => g.components).Where(type.IsInstanceOfType).ToArray(); }
 	}
 
 	public class Component : Object {
