@@ -204,14 +204,14 @@ public class GameController: MonoBehaviour {
 
 	public static void AutoResize(int screenWidth, int screenHeight){
 		// Scales OnGUI drawing from a 1280x800 layout. Example: on 2560x1600 the ratio is (2,2).
-		Vector2 resizeRatio = new Vector2(Screen.width / float.Parse(screenWidth.ToString()), Screen.height / float.Parse(screenHeight.ToString()));
+		Vector2 resizeRatio = new Vector2(Screen.width / (float)screenWidth, Screen.height / (float)screenHeight);
 			GUI.matrix = Matrix4x4.TRS( Vector3.zero, Quaternion.identity, new Vector3 (resizeRatio.x, resizeRatio.y, 1.0f));
 
 	}
 	public void OnGUI()
 	{
 
-		AutoResize( 1280,   800  );
+		AutoResize(Swidth, Sheight);
 		if(dead_)
 		{
 			if(vr_mode)
