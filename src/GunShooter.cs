@@ -78,8 +78,7 @@ public class GunShooter : MonoBehaviour {
 		RaycastHit hit;
 		// Auto-fire triggers only when an object tagged Enemy is hit within 500 units straight
 		// ahead.
-		float d = 500;
-		if ( !Physics.Raycast ( new Vector3(transform.position.x,transform.position.y,transform.position.z), transform.TransformDirection(Vector3.forward), out hit, d ) )
+		if ( !Physics.Raycast ( transform.position, transform.TransformDirection(Vector3.forward), out hit, 500 ) )
 			return false;
 		
 		if ( !hit.collider.gameObject.tag.Equals ("Enemy") )
@@ -157,22 +156,22 @@ public class GunShooter : MonoBehaviour {
 		// advances only while that launcher still holds at least one round.
 		if ( lastindex != loopGun  ){
 			lastindex = loopGun;
-			(Gun1[loopGun].gameObject.GetComponent(typeof(WeaponLauncher)) as WeaponLauncher).Shoot();
+			(Gun1[loopGun].GetComponent(typeof(WeaponLauncher)) as WeaponLauncher).Shoot();
 		}
 		
-		if ((Gun1[lastindex].gameObject.GetComponent(typeof(WeaponLauncher)) as WeaponLauncher).AmmoIn >= 1)
+		if ((Gun1[lastindex].GetComponent(typeof(WeaponLauncher)) as WeaponLauncher).AmmoIn >= 1)
 			loopGun++;
-		} else if (MainGUI.selectedGun == 1) (Guns[1].gameObject.GetComponent(typeof(WeaponLauncher)) as WeaponLauncher).Shoot();
+		} else if (MainGUI.selectedGun == 1) (Guns[1].GetComponent(typeof(WeaponLauncher)) as WeaponLauncher).Shoot();
 		  else {
 			if ( loopGun >= Gun2.Length ) 
 			loopGun = 0;
 			
 		if ( lastindex != loopGun  ){
 			lastindex = loopGun;
-			(Gun2[loopGun].gameObject.GetComponent(typeof(WeaponLauncher)) as WeaponLauncher).Shoot();
+			(Gun2[loopGun].GetComponent(typeof(WeaponLauncher)) as WeaponLauncher).Shoot();
 		}
 		
-		if ((Gun2[lastindex].gameObject.GetComponent(typeof(WeaponLauncher)) as WeaponLauncher).AmmoIn >= 1)
+		if ((Gun2[lastindex].GetComponent(typeof(WeaponLauncher)) as WeaponLauncher).AmmoIn >= 1)
 			loopGun++; 	  
 			  }
 
